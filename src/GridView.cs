@@ -11,7 +11,7 @@ namespace arFrame.Control
     /// the default 8x2 grid, row 1 col 3 is index 11. Titles and tags are stored one string per
     /// row, with cells joined by '|'.
     /// </summary>
-    public class GridView : Control
+    public class GridView : System.Windows.Forms.Control
     {
         GridViewItem[] Items;
         int bordersize = 0;

@@ -12,7 +12,7 @@ namespace arFrame.Control
 	/// Grid of axis panels, ColumnCount by RowCount. Each panel has five status lamps across the
 	/// top and a position row below.
 	/// </summary>
-	public class MotionDisplay : Control
+	public class MotionDisplay : System.Windows.Forms.Control
 	{
 		#region 인터페이스
 		/// <summary>
