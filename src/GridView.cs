@@ -107,10 +107,10 @@ namespace arFrame.Control
                 if (tts.Count < rw + 1) tts.Add(String.Empty);
                 if (tgs.Count < rw + 1) tgs.Add(String.Empty);
                 var cache = tts[rw];
-                if (cache != "") cache += "|";
+                if (cl > 0) cache += "|";
                 tts[rw] = cache + value[i];
                 var cache2 = tgs[rw];
-                if (cache2 != "") cache2 += "|";
+                if (cl > 0) cache2 += "|";
                 tgs[rw] = cache2 + "";
                 if (i < itemCount)
                     this.Items[i].Enable = true;
