@@ -413,7 +413,7 @@ namespace arFrame.Control
                 Rectangle r1 = rects[m];
                 if (r1.Contains(e.Location))
                 {
-                    var menu = menus[m];
+                    var menu = (from t in menus orderby t.No select t).ElementAt(m);
                     // A disabled item still consumes the click and stops the search. No event is
                     // raised for it.
                     if (menu.Enable && ItemClick != null)
