@@ -786,6 +786,7 @@ namespace arFrame.Control
         private string getValueString(MethodInfo m, object value)
         {
             string itemValue = "";
+            if (value == null) return itemValue;
             String t = m.ReturnType.Name.ToLower();
             // ToArgb keeps the alpha channel, so transparency survives the round trip. Named
             // colours come back as plain ARGB colours.

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 namespace arFrame.Control.Tests
@@ -67,6 +69,40 @@ namespace arFrame.Control.Tests
             a.Enable = false;
             menu.ClickAt(10, 20);
             Assert.Equal(3, clicks.Count);
+        }
+
+        [Fact]
+        public void SaveLoad_WritesEveryItemAndRestoresControlSettings()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            var menu = new MenuControl
+            {
+                menus = new[] { new MenuItem { No = 2, Text = "plain" }, new MenuItem { No = 1, Text = "icon", Image = new Bitmap(8, 8) } },
+            };
+            menu.MenuWidth = 77;
+            menu.Padding = new Padding(1, 2, 3, 4);
+            try
+            {
+                menu.Save(file);
+                var doc = new XmlDocument();
+                doc.Load(file);
+                var items = doc.DocumentElement.SelectNodes("Item");
+                Assert.Equal(2, items.Count);
+                Assert.Equal("1", items[0].Attributes["No"].Value);
+                Assert.Equal("icon", items[0]["Text"].InnerText);
+                Assert.NotEqual("", items[0]["Image"].InnerText);
+                Assert.Equal("plain", items[1]["Text"].InnerText);
+                Assert.Equal("", items[1]["Image"].InnerText);
+
+                var loaded = new MenuControl();
+                loaded.Load(file);
+                Assert.Equal(77, loaded.MenuWidth);
+                Assert.Equal(new Padding(1, 2, 3, 4), loaded.Padding);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }
