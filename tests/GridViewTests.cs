@@ -12,10 +12,11 @@ namespace arFrame.Control.Tests
             return new TestGridView { Size = new Size(400, 100) };
         }
 
-        static List<GridView.ItemClickEventArgs> Clicks(GridView g)
+        // each click as "idx:row,col"
+        static List<string> Clicks(GridView g)
         {
-            var clicks = new List<GridView.ItemClickEventArgs>();
-            g.ItemClick += (s, e) => clicks.Add(e);
+            var clicks = new List<string>();
+            g.ItemClick += (s, e) => clicks.Add(e.idx + ":" + e.Item.row + "," + e.Item.col);
             return clicks;
         }
 
@@ -114,15 +115,12 @@ namespace arFrame.Control.Tests
             g.setItemEnable(11, true);
 
             g.ClickAt(175, 75);
-            var e = Assert.Single(clicks);
-            Assert.Equal(11, e.idx);
-            Assert.Equal(1, e.Item.row);
-            Assert.Equal(3, e.Item.col);
+            Assert.Equal(new[] { "11:1,3" }, clicks);
 
             g.ClickAt(125, 75);
             g.setItemEnable(11, false);
             g.ClickAt(175, 75);
-            Assert.Single(clicks);
+            Assert.Equal(new[] { "11:1,3" }, clicks);
         }
 
         [Fact]
@@ -133,7 +131,7 @@ namespace arFrame.Control.Tests
             g.setTitle(new[] { "a", "b" });
             g.ClickAt(75, 25);
             g.ClickAt(125, 25);
-            Assert.Equal(new[] { 1 }, clicks.ConvertAll(e => e.idx));
+            Assert.Equal(new[] { "1:0,1" }, clicks);
 
             g.setValue(new ushort[4]);
             g.ColorList = new[] { new ColorListItem { Remark = "on" } };
@@ -141,7 +139,7 @@ namespace arFrame.Control.Tests
             g.setItemEnable(5, true);
             g.ClickAt(175, 25);
             g.ClickAt(275, 25);
-            Assert.Equal(new[] { 1, 3 }, clicks.ConvertAll(e => e.idx));
+            Assert.Equal(new[] { "1:0,1", "3:0,3" }, clicks);
         }
 
         [Fact]
@@ -175,10 +173,7 @@ namespace arFrame.Control.Tests
 
             g.setItemEnable(6, true);
             g.ClickAt(250, 50);
-            var e = Assert.Single(clicks);
-            Assert.Equal(6, e.idx);
-            Assert.Equal(1, e.Item.row);
-            Assert.Equal(2, e.Item.col);
+            Assert.Equal(new[] { "6:1,2" }, clicks);
         }
 
         [Fact]
@@ -196,7 +191,7 @@ namespace arFrame.Control.Tests
             source.setValue(new ushort[16]);
             source.setItemEnable(2, true);
             copy.ClickAt(125, 25);
-            Assert.Equal(2, Assert.Single(clicks).idx);
+            Assert.Equal(new[] { "2:0,2" }, clicks);
         }
     }
 }
