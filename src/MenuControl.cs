@@ -544,7 +544,7 @@ namespace arFrame.Control
                         //세로정렬 방식
                         if (m.ImageAlign == ContentAlignment.BottomCenter
                             || m.ImageAlign == ContentAlignment.BottomLeft
-                            || m.ImageAlign == ContentAlignment.BottomRight) imgY += this.DisplayRectangle.Bottom - imgH;
+                            || m.ImageAlign == ContentAlignment.BottomRight) imgY += this.DisplayRectangle.Top + r1.Height - imgH;
                         else if (m.ImageAlign == ContentAlignment.MiddleCenter
                             || m.ImageAlign == ContentAlignment.MiddleLeft
                             || m.ImageAlign == ContentAlignment.MiddleRight) imgY += (int)(this.DisplayRectangle.Top + (r1.Height - imgH) / 2.0);
@@ -560,7 +560,7 @@ namespace arFrame.Control
                             || m.ImageAlign == ContentAlignment.TopLeft) imgX += this.DisplayRectangle.Left;
                         else if (m.ImageAlign == ContentAlignment.BottomRight
                             || m.ImageAlign == ContentAlignment.MiddleRight
-                            || m.ImageAlign == ContentAlignment.TopRight) imgX += this.DisplayRectangle.Right - imgW;
+                            || m.ImageAlign == ContentAlignment.TopRight) imgX += this.DisplayRectangle.Left + r1.Width - imgW;
                         //이미지 여백, 기본 이미지 여백(control)
                         if (m.ImagePadding.X != 0 || m.ImagePadding.Y != 0)
                         {

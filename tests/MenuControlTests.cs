@@ -46,6 +46,19 @@ namespace arFrame.Control.Tests
                 Assert.Equal(Color.Red.ToArgb(), at(20, 46));
                 Assert.Equal(at(200, 47), at(20, 47));
             }
+
+            // a right-aligned image stands at the right end of its own item, No 2 at 77 to 136
+            var icon = new Bitmap(24, 24);
+            using (var g = Graphics.FromImage(icon)) g.Clear(Color.Magenta);
+            menu.menus[0].Image = icon;
+            menu.menus[0].ImageAlign = ContentAlignment.MiddleRight;
+            using (var bmp = menu.Render())
+            {
+                Assert.Equal(Color.Lime.ToArgb(), bmp.GetPixel(112, 25).ToArgb());
+                Assert.Equal(Color.Magenta.ToArgb(), bmp.GetPixel(113, 25).ToArgb());
+                Assert.Equal(Color.Magenta.ToArgb(), bmp.GetPixel(136, 13).ToArgb());
+                Assert.Equal(Color.Lime.ToArgb(), bmp.GetPixel(136, 12).ToArgb());
+            }
         }
 
         [Fact]
