@@ -639,18 +639,18 @@ namespace arFrame.Control
 
         /// <summary>
         /// Copies appearance and the menus reference, so both controls share the same MenuItem
-        /// objects. Some fields are assigned directly, so only MenuWidth and the property setters
-        /// trigger a relayout or repaint on the target.
+        /// objects. Some fields are assigned directly; Padding is set through its property after
+        /// the menus, width and gap, so the target's layout is rebuilt from all of them.
         /// </summary>
         public void copyTo(MenuControl ctl)
         {
             ctl.backcolor = this.backcolor;
             ctl.backcolor2 = this.BackColor2;
-            ctl.MenuWidth = this.menuwidth;
+            ctl.menuwidth = this.menuwidth;
             ctl.menugap = this.menugap;
             ctl.menus = this.menus;
             ctl.menubordersize = this.menubordersize;
-            ctl.padding = this.padding;
+            ctl.Padding = this.padding;
             ctl.ForeColor = this.ForeColor;
             ctl.Font = this.Font;
             ctl.EnableMenuBackColor = this.EnableMenuBackColor;

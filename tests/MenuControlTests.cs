@@ -85,6 +85,24 @@ namespace arFrame.Control.Tests
         }
 
         [Fact]
+        public void CopyTo_LaysOutTheCopiedMenusWithTheirGap()
+        {
+            var source = new MenuControl
+            {
+                menus = new[] { new MenuItem { No = 1, Command = "cmdA" }, new MenuItem { No = 2, Command = "cmdB" } },
+                Size = new Size(400, 50),
+            };
+            source.MenuGap = 20;
+            var copy = new TestMenuControl { Size = new Size(400, 50) };
+            var clicks = new List<string>();
+            copy.ItemClick += (s, e) => clicks.Add(e.Command + "@" + e.idx);
+
+            source.copyTo(copy);
+            copy.ClickAt(215, 20);
+            Assert.Equal(new[] { "cmdB@1" }, clicks);
+        }
+
+        [Fact]
         public void SaveLoad_WritesEveryItemAndRestoresControlSettings()
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
