@@ -504,7 +504,10 @@ namespace arFrame.Control
         protected override void OnPaint(PaintEventArgs pe)
         {
 
-            pe.Graphics.FillRectangle(new SolidBrush(BackColor), DisplayRectangle);
+            using (var brush = new SolidBrush(BackColor))
+            {
+                pe.Graphics.FillRectangle(brush, DisplayRectangle);
+            }
 
             if (Items == null)
             {
@@ -520,8 +523,11 @@ namespace arFrame.Control
 
                 if (BorderSize > 0)
                 {
-                    pe.Graphics.DrawRectangle(new Pen(BorderColor, BorderSize), DisplayRectangle.Left, DisplayRectangle.Top,
-                        DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+                    using (var pen = new Pen(BorderColor, BorderSize))
+                    {
+                        pe.Graphics.DrawRectangle(pen, DisplayRectangle.Left, DisplayRectangle.Top,
+                            DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+                    }
                 }
             }
         }
@@ -531,7 +537,11 @@ namespace arFrame.Control
         /// </summary>
         public void drawItem(int itemIndex, Graphics g = null)
         {
-            if (g == null) g = this.CreateGraphics();
+            if (g == null)
+            {
+                using (var cg = this.CreateGraphics()) drawItem(itemIndex, cg);
+                return;
+            }
             var item = Items[itemIndex];
 
             if (item.rect == RectangleF.Empty) return;
@@ -586,10 +596,12 @@ namespace arFrame.Control
                     // The shadow is drawn one pixel down and right of the text, so the text stays
                     // on top.
                     if(ShadowColor!=Color.Transparent)
+                    using (var shadow = new SolidBrush(ShadowColor))
                     g.DrawString(indexString,
-                       FontPin, new SolidBrush(ShadowColor), item.rect.Left+ 4, item.rect.Top + 4);
+                       FontPin, shadow, item.rect.Left+ 4, item.rect.Top + 4);
+                    using (var pin = new SolidBrush(ForeColorPin))
                     g.DrawString(indexString,
-                        FontPin, new SolidBrush(ForeColorPin), item.rect.Left + 3, item.rect.Top + 3);
+                        FontPin, pin, item.rect.Left + 3, item.rect.Top + 3);
                 }
             }
 
@@ -617,7 +629,8 @@ namespace arFrame.Control
                          || item.TextAlign == ContentAlignment.TopRight) sf.Alignment = StringAlignment.Far;
 
                     if (ShadowColor != Color.Transparent)
-                        g.DrawString(title, Font, new SolidBrush(ShadowColor), new RectangleF(
+                        using (var shadow = new SolidBrush(ShadowColor))
+                        g.DrawString(title, Font, shadow, new RectangleF(
                             rct.Left + 1f,
                             rct.Top + 1f,
                             rct.Width,
@@ -625,7 +638,8 @@ namespace arFrame.Control
                             sf);
                     {
 
-                        g.DrawString(title, Font, new SolidBrush(ForeColor), rct, sf);
+                        using (var fore = new SolidBrush(ForeColor))
+                        g.DrawString(title, Font, fore, rct, sf);
                     }
 
                 }

@@ -476,11 +476,14 @@ namespace arFrame.Control
             }
             if (this.BorderSize > 0)
             {
-                pe.Graphics.DrawRectangle(new Pen(this.BorderColor, this.BorderSize)
-                    , DisplayRectangle.Left
-                    , DisplayRectangle.Top
-                    , DisplayRectangle.Width - 1
-                    , DisplayRectangle.Height - 1);
+                using (Pen p0 = new Pen(this.BorderColor, this.BorderSize))
+                {
+                    pe.Graphics.DrawRectangle(p0
+                        , DisplayRectangle.Left
+                        , DisplayRectangle.Top
+                        , DisplayRectangle.Width - 1
+                        , DisplayRectangle.Height - 1);
+                }
             }
             // The cursor is set at paint time. Paints are triggered whenever mouseOverItemIndex
             // changes, so the cursor tracks the hover state.
@@ -585,7 +588,10 @@ namespace arFrame.Control
                     //border
                     if (mouseOverItemIndex == i)
                     {
-                        pe.Graphics.DrawRectangle(new Pen(Color.DeepSkyBlue), r1);
+                        using (Pen p1 = new Pen(Color.DeepSkyBlue))
+                        {
+                            pe.Graphics.DrawRectangle(p1, r1);
+                        }
                     }
                     else
                     {
@@ -603,9 +609,12 @@ namespace arFrame.Control
                     if (m.Image != null && this.TextAttachToImage)
                     {//text
                         var msz = pe.Graphics.MeasureString(m.Text, this.Font);
-                        pe.Graphics.DrawString(m.Text, this.Font, new SolidBrush(m.ForeColor)
-                            , imgX + imgW + 1
-                            , imgY + (float)(imgH - msz.Height) / 2);
+                        using (var b2 = new SolidBrush(m.ForeColor))
+                        {
+                            pe.Graphics.DrawString(m.Text, this.Font, b2
+                                , imgX + imgW + 1
+                                , imgY + (float)(imgH - msz.Height) / 2);
+                        }
                     }
                     else
                     {
@@ -629,7 +638,10 @@ namespace arFrame.Control
                         else if (m.TextAlign == ContentAlignment.BottomRight
                             || m.TextAlign == ContentAlignment.MiddleRight
                             || m.TextAlign == ContentAlignment.TopRight) sf.Alignment = StringAlignment.Far;
-                        pe.Graphics.DrawString(m.Text, this.Font, new SolidBrush(m.ForeColor), r1, sf);
+                        using (var b2 = new SolidBrush(m.ForeColor))
+                        {
+                            pe.Graphics.DrawString(m.Text, this.Font, b2, r1, sf);
+                        }
                     }
                     i++;
                 }//각 메뉴 표시

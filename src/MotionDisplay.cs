@@ -167,7 +167,10 @@ namespace arFrame.Control
 		//컨트롤 그리기
 		protected override void OnPaint(PaintEventArgs pe)
 		{
-			pe.Graphics.FillRectangle(new SolidBrush(BackColor), DisplayRectangle);
+			using (var brush = new SolidBrush(BackColor))
+			{
+				pe.Graphics.FillRectangle(brush, DisplayRectangle);
+			}
 
 			if (Items == null)
 			{
@@ -184,9 +187,12 @@ namespace arFrame.Control
 
 			if (BorderSize > 0)
 			{
-				pe.Graphics.DrawRectangle(new Pen(BorderColor, BorderSize),
-					DisplayRectangle.Left, DisplayRectangle.Top,
-					DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+				using (var pen = new Pen(BorderColor, BorderSize))
+				{
+					pe.Graphics.DrawRectangle(pen,
+						DisplayRectangle.Left, DisplayRectangle.Top,
+						DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+				}
 			}
 		}
 
@@ -253,7 +259,10 @@ namespace arFrame.Control
 					sf.Alignment = StringAlignment.Far;
 					// Shows the actual position with the commanded position in brackets, both in
 					// PositionDisplayFormat.
-					g.DrawString($"{chart.Position.ToString(PositionDisplayFormat)} [{chart.PositionCmd.ToString(PositionDisplayFormat)}] ", Font, new SolidBrush(chart.PositionColor), r, sf);
+					using (var brush = new SolidBrush(chart.PositionColor))
+					{
+						g.DrawString($"{chart.Position.ToString(PositionDisplayFormat)} [{chart.PositionCmd.ToString(PositionDisplayFormat)}] ", Font, brush, r, sf);
+					}
 				}
 			}
 			for (int i = 0; i < chart.subRect.Length; i++)
@@ -264,16 +273,25 @@ namespace arFrame.Control
 				int y1 = cRect.Top;
 				int x2 = cRect.Right;
 				int y2 = cRect.Bottom;
-				g.DrawLine(new Pen(GridColor), x1, y1, x2, y2);
+				using (var pen = new Pen(GridColor))
+				{
+					g.DrawLine(pen, x1, y1, x2, y2);
+				}
 			}
 			//마지막 사각형 선긋기
 			Rectangle groupRect = chart.subRect[chart.subRect.Length - 1];
 			// Separates the lamp header from the position row.
-			g.DrawLine(new Pen(Color.Black, 1), groupRect.Left, groupRect.Top, groupRect.Right, groupRect.Top);
+			using (var pen = new Pen(Color.Black, 1))
+			{
+				g.DrawLine(pen, groupRect.Left, groupRect.Top, groupRect.Right, groupRect.Top);
+			}
 
 			if (text != "")
 			{
-				g.DrawString($"[{chart.idx}] {text}", Font, new SolidBrush(ForeColor), chart.rect.Left + 3, chart.rect.Top + 3);
+				using (var brush = new SolidBrush(ForeColor))
+				{
+					g.DrawString($"[{chart.idx}] {text}", Font, brush, chart.rect.Left + 3, chart.rect.Top + 3);
+				}
 			}
 		}
 
