@@ -438,6 +438,7 @@ namespace arFrame.Control
         /// </summary>
         protected override void OnMouseClick(MouseEventArgs e)
         {
+            base.OnMouseClick(e);
             if (Items == null || Items.Length < 1)
                 return;
 
@@ -456,12 +457,14 @@ namespace arFrame.Control
 
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
 
             this.mouseOverItemIndex = -1;
             this.Invalidate();
         }
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
 
             if (this.Items == null || this.Items.Length < 1)
             {

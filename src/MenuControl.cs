@@ -407,6 +407,7 @@ namespace arFrame.Control
         /// </summary>
         protected override void OnMouseClick(MouseEventArgs e)
         {
+            base.OnMouseClick(e);
             if (menus == null || menus.Length < 1) return;
             for (int m = 0; m < menus.Length; m++)
             {
@@ -428,6 +429,7 @@ namespace arFrame.Control
         /// </summary>
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             mouseOverItemIndex = -1;
             Invalidate();
         }
@@ -438,6 +440,7 @@ namespace arFrame.Control
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             if (menus == null || menus.Length < 1)
             {
                 mouseOverItemIndex = -1;
