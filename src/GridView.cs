@@ -100,18 +100,14 @@ namespace arFrame.Control
             var tgs = new List<string>();
             for (int i = 0; i < value.Length; i++)
             {
-                // Integer division happens before the cast, so Floor does nothing here: with 8
-                // columns, i = 11 gives rw = 1.
-                int rw = (int)Math.Floor((double)(i / ColumnCount));
-                int cl = (int)(i % ColumnCount);
+                // With 8 columns, i = 11 gives rw = 1 and cl = 3.
+                int rw = i / ColumnCount;
+                int cl = i % ColumnCount;
                 if (tts.Count < rw + 1) tts.Add(String.Empty);
                 if (tgs.Count < rw + 1) tgs.Add(String.Empty);
-                var cache = tts[rw];
-                if (cl > 0) cache += "|";
-                tts[rw] = cache + value[i];
-                var cache2 = tgs[rw];
-                if (cl > 0) cache2 += "|";
-                tgs[rw] = cache2 + "";
+                if (cl > 0) tts[rw] += "|";
+                tts[rw] += value[i];
+                if (cl > 0) tgs[rw] += "|";
                 if (i < itemCount)
                     this.Items[i].Enable = true;
             }
@@ -152,8 +148,8 @@ namespace arFrame.Control
             if (idx < ColumnCount) return this.setTitle(0, idx, value);
             else
             {
-                int rw = (int)Math.Floor((double)(idx / ColumnCount));
-                int cl = (int)(idx % ColumnCount);
+                int rw = idx / ColumnCount;
+                int cl = idx % ColumnCount;
                 return this.setTitle(rw, cl, value);
             }
         }
