@@ -556,7 +556,7 @@ namespace arFrame.Control
                             || m.ImageAlign == ContentAlignment.MiddleRight) imgY += (int)(this.DisplayRectangle.Top + (r1.Height - imgH) / 2.0);
                         else if (m.ImageAlign == ContentAlignment.TopCenter
                             || m.ImageAlign == ContentAlignment.TopLeft
-                            || m.ImageAlign == ContentAlignment.TopRight) imgY += (int)this.DisplayRectangle.Top;
+                            || m.ImageAlign == ContentAlignment.TopRight) imgY += this.DisplayRectangle.Top;
                         ///가로정렬
                         if (m.ImageAlign == ContentAlignment.BottomCenter
                             || m.ImageAlign == ContentAlignment.MiddleCenter
@@ -761,7 +761,6 @@ namespace arFrame.Control
         public void Load(string File)
         {
             if (!System.IO.File.Exists(File)) return;
-            List<MenuItem> ls = new List<MenuItem>();
             XmlDocument doc = new XmlDocument();
             // A null resolver keeps the loader from fetching external resources referenced by the
             // file.
@@ -802,7 +801,6 @@ namespace arFrame.Control
         {
             string itemValue = "";
             if (value == null) return itemValue;
-            String t = m.ReturnType.Name.ToLower();
             // ToArgb keeps the alpha channel, so transparency survives the round trip. Named
             // colours come back as plain ARGB colours.
             if (m.ReturnType == typeof(Color))
@@ -1007,7 +1005,7 @@ namespace arFrame.Control
         {
             // The array is cleared before the empty check, so with no menus rects ends up null and
             // paint draws no items.
-            if (rects != null) rects = null;
+            rects = null;
             if (menus == null || menus.Length < 1) return;
             rects = new Rectangle[menus.Length];
             //각 메뉴별 정렬
