@@ -502,11 +502,11 @@ namespace arFrame.Control
             {
                 StringFormat sf = new StringFormat(StringFormatFlags.NoClip);
                 //numbers 순으로 정렬한다
-                var menu = from t in menus orderby t.No select t;
+                var sortedMenus = from t in menus orderby t.No select t;
                 // i indexes rects. It stays valid because rects was built from the same No-sorted
                 // order.
                 int i = 0;
-                foreach (var m in menu)
+                foreach (var m in sortedMenus)
                 {
                     Rectangle r1 = rects[i];
 
@@ -1012,8 +1012,8 @@ namespace arFrame.Control
             int cntLeft = 0, cntRight = 0, widthL = 0, widthR = 0, i = 0;
             // This is sorted by No so index i lines up with the order used in OnPaint and the
             // click and hover handlers.
-            MenuItem[] __menus = (from t in menus orderby t.No select t).ToArray();
-            foreach (MenuItem m in __menus)
+            MenuItem[] sortedMenus = (from t in menus orderby t.No select t).ToArray();
+            foreach (MenuItem m in sortedMenus)
             {
                 int x, y, w, h;
                 int mw = this.MenuWidth;
