@@ -106,7 +106,7 @@ namespace arFrame.Control
 			Padding = new Padding(0);
 
 			ImagePadding = new Point(0, 0);
-			// A zero image size is the default; the shown code gives no fallback size.
+			// A zero image size is the default; MenuControl then draws the image at its own ImageSize.
 			ImageSize = new Size(0, 0);
 
 			// MenuWidth and No both start at 0, so entries left at defaults share the same number.

@@ -9,7 +9,7 @@ namespace arFrame.Control
 	public class MotLinkLabel : LinkLabel
 	{
 		/// <summary>
-		/// Null until assigned; the shown code does not check it.
+		/// Null until assigned; this class does not check it.
 		/// </summary>
 		public MotValueNumericUpDown motValueControl { get; set; }
 
