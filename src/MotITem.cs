@@ -48,7 +48,6 @@ namespace arFrame.Control
             Padding = new Padding(0, 0, 0, 0);
             No = 0;
             Text = string.Empty;
-            Enable = true;
             State = new bool[6];
             Position = 0;
             PositionCmd = 0;

@@ -149,14 +149,14 @@ namespace arFrame.Control
 					for (int x = 0; x < ColumnCount; x++)
 					{
 						int idx = y * ColumnCount + x;
-						var curItems = Items[idx];
+						var curItem = Items[idx];
 
 						l = displayRect.Left + x * w;
 						t = displayRect.Top + y * h;
-						curItems.rect = new RectangleF((float)l, (float)t, (float)w, (float)h);
+						curItem.rect = new RectangleF((float)l, (float)t, (float)w, (float)h);
 						// Keeps existing items and moves them only; their sub-rectangles are
 						// rebuilt on the next paint.
-						curItems.Dirty = true;
+						curItem.Dirty = true;
 					}
 
 				}
