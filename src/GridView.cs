@@ -333,7 +333,7 @@ namespace arFrame.Control
 
         [Category("arFrame")]
         [DisplayName("내부 여백")]
-        public Padding Padding { get { return this.padding; } set { this.padding = value; RemakeChartRect(); this.Invalidate(); } }
+        public new Padding Padding { get { return this.padding; } set { this.padding = value; RemakeChartRect(); this.Invalidate(); } }
 
         [Category("arFrame")]
         [DisplayName("색상-전체배경색")]

@@ -285,7 +285,7 @@ namespace arFrame.Control
         /// </summary>
         [Category("arFrame")]
         [DisplayName("내부 여백")]
-        public Padding Padding
+        public new Padding Padding
         {
             get
             {
@@ -293,7 +293,7 @@ namespace arFrame.Control
             }
 
             // Padding shrinks the item height and shifts every x, so the rects are rebuilt. This
-            // field shadows Control.Padding, so the base value is never used for layout.
+            // property hides Control.Padding, so the base value is never used for layout.
             set
             {
                 padding = value;
